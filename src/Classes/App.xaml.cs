@@ -1,0 +1,30 @@
+using System;
+using System.Configuration;
+
+namespace AITester {
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : System.Windows.Application {
+
+        public App(){
+            ReadAppConfig();
+        }
+
+        private void ReadAppConfig() {
+            string[] keys = System.Configuration.ConfigurationManager.AppSettings.AllKeys;
+            foreach (string key in keys) {
+                if (key.ToLower() == "aitype") {
+                    string aiType = System.Configuration.ConfigurationManager.AppSettings[key].ToLower();
+                    try {
+                        StartupUri = new System.Uri(String.Format("/AITester;component/{0}MainWindow.xaml",
+                            aiType),UriKind.Relative);
+                    } catch (Exception ) {
+                        throw new ApplicationException(
+                            "Missing or invalid aiType element in the settings_ai.config's appSettings-section");
+                    }
+                }
+            }
+        }
+    }
+}
