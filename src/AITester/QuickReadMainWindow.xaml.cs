@@ -76,7 +76,7 @@ namespace AITester
                 if (_state != state) UpdateState(state);
 
                 string result = $"-> GetStatus( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tOUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tOUT values\n";
                 string substates = _subStates != null && _subStates.Count > 0 ? string.Empty : "no substate";
                 if (_subStates != null)
                 {
@@ -109,7 +109,7 @@ namespace AITester
                 var rv = client.GetDeviceIdentification(GetNextRequestId(), "", out _deviceIdentification);
 
                 string result = $"-> GetDeviceIdentification( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tOUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tOUT values\n";
                 result += $"\tWSDL:\t\t\t{_deviceIdentification.Wsdl}\n";
                 result += $"\tSiLA interface version:\t{_deviceIdentification.SiLAInterfaceVersion}\n";
                 result += $"\tSiLA device class:\t\t{_deviceIdentification.SiLADeviceClass}\n";
@@ -138,12 +138,12 @@ namespace AITester
             {
                 client = new ReaderAIServices.ReaderAIServiceClient();
                 var rv = client.CloseDoor(GetNextRequestId(), "");
-                if (rv.returnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
+                if (rv.ReturnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
 
                 _requestCatalog.Add(_currentRequestId, "genericAsyncCmd");
 
                 string result = $"-> CloseDoor( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tNo OUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tNo OUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)
@@ -164,12 +164,12 @@ namespace AITester
             {
                 client = new ReaderAIServices.ReaderAIServiceClient();
                 var rv = client.OpenDoor(GetNextRequestId(), "");
-                if (rv.returnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
+                if (rv.ReturnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
 
                 _requestCatalog.Add(_currentRequestId, "genericAsyncCmd");
 
                 string result = $"-> OpenDoor( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tNo OUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tNo OUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)
@@ -190,12 +190,12 @@ namespace AITester
             {
                 client = new ReaderAIServices.ReaderAIServiceClient();
                 var rv = client.Abort(GetNextRequestId(), "");
-                if (rv.returnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Idle);
+                if (rv.ReturnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Idle);
 
                 _requestCatalog.Add(_currentRequestId, "abort");
 
                 string result = $"-> Abort( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tNo OUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tNo OUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)
@@ -224,12 +224,12 @@ namespace AITester
                 catch (Exception) { }
 
                 var rv = client.Reset(GetNextRequestId(), "", _deviceID, _eventReceiverURI, _pmsID, "", false);
-                if (rv.returnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Resetting);
+                if (rv.ReturnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Resetting);
 
                 _requestCatalog.Add(_currentRequestId, "reset");
 
                 string result = $"-> Reset( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tNo OUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tNo OUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)
@@ -254,7 +254,7 @@ namespace AITester
                 _requestCatalog.Add(_currentRequestId, "initializing");
 
                 string result = $"-> Initialize( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tNo OUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tNo OUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)
@@ -275,12 +275,12 @@ namespace AITester
             {
                 client = new ReaderAIServices.ReaderAIServiceClient();
                 var rv = client.ReadPlate(GetNextRequestId(), "", 0);
-                if (rv.returnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
+                if (rv.ReturnCode == ReturnCodes.AsyncCmdAccepted) UpdateState(ReaderAIServices.State.Busy);
 
                 _requestCatalog.Add(_currentRequestId, "executemethod");
 
                 string result = $"-> ReadPlate( {_currentRequestId} )\n";
-                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.returnCode)}\n\t\tOUT values\n";
+                result += $"\tREPLY value:\t{ReturnCodes.GetReplyString(rv.ReturnCode)}\n\t\tOUT values\n";
                 textbox.Text = result;
             }
             catch (Exception ex)

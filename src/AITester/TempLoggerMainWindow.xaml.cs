@@ -83,7 +83,7 @@ namespace AITester
                                                         out locked, out remainingTime, out _dateTime);
 
                 string output = string.Format("-> GetStatus( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 output += string.Format("\tDeviceId:\t{0}\n\tState:\t\t{1}\n\tSubStates:\t{2}\n\tLocked:\t\t{3}\n\tPMS ID:\t\t{4}\n\tCurrent time:\t{5}",
                                          _deviceID,
                                          deviceState.ToString(),
@@ -114,7 +114,7 @@ namespace AITester
 
                 SiLAReturnValue res = client.GetDeviceIdentification(GetNextRequestId(), "", out this._deviceIdentification);
                 string output = string.Format("-> GetDeviceIdentification( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 output += string.Format("\tWSDL:\t\t\t{0}\n", this._deviceIdentification.Wsdl);
                 output += string.Format("\tSiLA interface version:\t{0}\n", this._deviceIdentification.SiLAInterfaceVersion);
                 output += string.Format("\tSiLA device class:\t\t{0}\n", this._deviceIdentification.SiLADeviceClass);
@@ -152,7 +152,7 @@ namespace AITester
                 SiLAReturnValue res = client.CloseDoor(GetNextRequestId(), "");
                 this._requestCatalog.Add(this._currentRequestId, "genericAsyncCmd");
                 string output = string.Format("-> CloseDoor( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -181,7 +181,7 @@ namespace AITester
                 SiLAReturnValue res = client.OpenDoor(GetNextRequestId(), "");
                 this._requestCatalog.Add(this._currentRequestId, "genericAsyncCmd");
                 string output = string.Format("-> OpenDoor( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -210,7 +210,7 @@ namespace AITester
                 SiLAReturnValue res = client.Abort(GetNextRequestId(), "");
                 this._requestCatalog.Add(this._currentRequestId, "abort");
                 string output = string.Format("-> Abort( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -238,7 +238,7 @@ namespace AITester
                 SiLAReturnValue res = client.Reset(GetNextRequestId(), "", _deviceID, _eventReceiverURI, _pmsID, "", false);
                 this._requestCatalog.Add(this._currentRequestId, "reset");
                 string output = string.Format("-> Reset( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -266,7 +266,7 @@ namespace AITester
                 SiLAReturnValue res = client.Initialize(GetNextRequestId(), "");
                 this._requestCatalog.Add(this._currentRequestId, "initializing");
                 string output = string.Format("-> Initialize( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -297,7 +297,7 @@ namespace AITester
                 SiLAReturnValue res = client.SetTemperature(GetNextRequestId(), "", Convert.ToDouble(this.setTemp.Text));
                 this._requestCatalog.Add(this._currentRequestId, "genericasynccmd");
                 string output = string.Format("-> SetTemperature( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -327,7 +327,7 @@ namespace AITester
                 SiLAReturnValue res = client.GetTemperature(GetNextRequestId(), "");
                 this._requestCatalog.Add(this._currentRequestId, "genericasynccmd");
                 string output = string.Format("-> GetTemperature( {0} )\n", _currentRequestId);
-                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.returnCode));
+                output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -348,9 +348,8 @@ namespace AITester
                 var logs = Directory.GetFiles(@"c:\temp\TempLogger");
                 var months = Directory.EnumerateDirectories(@"c:\temp\TempLogger");
             }
-            catch (Exception)
+            catch (DirectoryNotFoundException)
             {
-                throw;
             }
         }
 

@@ -81,7 +81,7 @@ namespace AITester
 
                 // show the results
                 string textBoxText = String.Format( "-> GetStatus( {0} )\n",_currentRequestId);
-                textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
                 string subStates = _subStates != null && _subStates.Count > 0 ? String.Empty : "no substate";
                 if (_subStates != null)
@@ -132,11 +132,11 @@ namespace AITester
 
                 // show the results
 				string textBoxText = String.Format( "-> GetDeviceIdentification( {0} )\n",_currentRequestId);
-				textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+				textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
-				if (retval.returnCode == 12)
+				if (retval.ReturnCode == 12)
 				{
-					textBoxText += retval.message == String.Empty ? "\tno message passed" : String.Format("\tSiLAReturnValue.message = \"{0}\"\n",retval.message);
+					textBoxText += retval.Message == String.Empty ? "\tno message passed" : String.Format("\tSiLAReturnValue.Message = \"{0}\"\n",retval.Message);
 				}
 				else
 				{
@@ -185,7 +185,7 @@ namespace AITester
                     1 );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -194,7 +194,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> CloseDoor( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
                 textbox.Text = textBoxText;
 			}
@@ -230,7 +230,7 @@ namespace AITester
                     1);
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -239,7 +239,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> OpenDoor( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 			}
@@ -273,7 +273,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Abort( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Idle );
                 }
@@ -282,7 +282,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> Abort( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -311,7 +311,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Reset( GetNextRequestId(), LockIdTbx.Text, _deviceID, _eventReceiverURI, _pmsID, string.Empty, SimCbx.IsChecked.Value );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Resetting );
                 }
@@ -320,7 +320,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> Reset( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -354,7 +354,7 @@ namespace AITester
                 SiLAReturnValue retval = client.LockDevice( GetNextRequestId(), LockIdTbx.Text, LockDelayTbx.Text, _eventReceiverURI, _pmsID );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -363,7 +363,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> LockDevice( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 
@@ -398,7 +398,7 @@ namespace AITester
                 SiLAReturnValue retval = client.UnlockDevice( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -407,7 +407,7 @@ namespace AITester
                 
                 // show the result
                 string textBoxText = String.Format( "-> UnlockDevice( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 
@@ -442,7 +442,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Initialize( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Initializing );
                 }
@@ -451,7 +451,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> Initialize( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -491,7 +491,7 @@ namespace AITester
                 SiLAReturnValue retval = client.ExecuteMethod( GetNextRequestId(), SessionTbx.Text, LockIdTbx.Text, 1 );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -501,7 +501,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> ExecuteMethod( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -535,7 +535,7 @@ namespace AITester
                 SiLAReturnValue retval = client.SetTemperature( GetNextRequestId(), LockIdTbx.Text, Convert.ToDouble( SetTempTbx.Text ) );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Idle );
                 }
@@ -544,7 +544,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> SetTemperature( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -578,7 +578,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetTemperature( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Idle );
                 }
@@ -587,7 +587,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> GetTemperature( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -617,10 +617,10 @@ namespace AITester
 
                 _requestCatalog.Add( _currentRequestId, "genericasynccmd" );
 
-                returnValue = retval.returnCode;
+                returnValue = retval.ReturnCode;
 
                 string textBoxText = String.Format( "-> GetSetParameters( {0} )\n", _currentRequestId);
-                textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 			}
@@ -656,7 +656,7 @@ namespace AITester
 		                SiLAReturnValue retval = client.SetParameters( GetNextRequestId(), LockIdTbx.Text, xmlConfig );
 
 		                // if asynch
-		                if ( retval.returnCode == 2 )
+		                if ( retval.ReturnCode == 2 )
 		                {
 		                    UpdateState( State.Idle );
 		                }
@@ -665,7 +665,7 @@ namespace AITester
 
 		                // show the result
 		                string textBoxText = String.Format( "-> SetParameters( {0} )\n", _currentRequestId);
-		                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.returnCode) );
+		                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) );
 						
 						textbox.Text = textBoxText;
 					}
@@ -701,7 +701,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetReport( GetNextRequestId(), LockIdTbx.Text, GetReportTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Idle );
                 }
@@ -710,7 +710,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> GetReport( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -744,7 +744,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetErrors( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Idle );
                 }
@@ -753,7 +753,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> GetErrors( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
 				textbox.Text = textBoxText;
 			}
@@ -785,7 +785,7 @@ namespace AITester
 
                 SiLAReturnValue retval = client.ReadPlate( GetNextRequestId(), LockIdTbx.Text, 0 );
 
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -794,7 +794,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> ReadPlate( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 			}
@@ -826,7 +826,7 @@ namespace AITester
 
                 SiLAReturnValue retval = client.ReadWell( GetNextRequestId(), LockIdTbx.Text, Convert.ToInt32( WellIndexTbx.Text ) );
 
-                if ( retval.returnCode == 2 )
+                if ( retval.ReturnCode == 2 )
                 {
                     UpdateState( State.Busy );
                 }
@@ -835,7 +835,7 @@ namespace AITester
 
                 // show the result
                 string textBoxText = String.Format( "-> ReadWell( {0} )\n", _currentRequestId);
-                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.returnCode) ); 
+                textBoxText += String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 				
 				textbox.Text = textBoxText;
 			}

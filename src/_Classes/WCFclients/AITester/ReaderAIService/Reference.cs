@@ -64,12 +64,12 @@ namespace AITester.ReaderAIServices {
         public AITester.SiLAReturnValue GetDeviceIdentificationResult;
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://sila-standard.org", Order=1)]
-        public AITester.SiLADeviceIdentification deviceDescription;
+        public AITester.ReaderAIServices.SiLADeviceIdentification deviceDescription;
         
         public GetDeviceIdentificationResponse() {
         }
         
-        public GetDeviceIdentificationResponse(AITester.SiLAReturnValue GetDeviceIdentificationResult, AITester.SiLADeviceIdentification deviceDescription) {
+        public GetDeviceIdentificationResponse(AITester.SiLAReturnValue GetDeviceIdentificationResult, AITester.ReaderAIServices.SiLADeviceIdentification deviceDescription) {
             this.GetDeviceIdentificationResult = GetDeviceIdentificationResult;
             this.deviceDescription = deviceDescription;
         }
@@ -106,7 +106,7 @@ namespace AITester.ReaderAIServices {
         public AITester.ReaderAIServices.State state;
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://sila-standard.org", Order=3)]
-        public System.Collections.ObjectModel.ObservableCollection<AITester.CommandDescription> subStates;
+        public System.Collections.ObjectModel.ObservableCollection<AITester.ReaderAIServices.CommandDescription> subStates;
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://sila-standard.org", Order=4)]
         public bool locked;
@@ -120,7 +120,7 @@ namespace AITester.ReaderAIServices {
         public GetStatusResponse() {
         }
         
-        public GetStatusResponse(AITester.SiLAReturnValue GetStatusResult, string deviceId, AITester.ReaderAIServices.State state, System.Collections.ObjectModel.ObservableCollection<AITester.CommandDescription> subStates, bool locked, string PMSId, System.DateTime currentTime) {
+        public GetStatusResponse(AITester.SiLAReturnValue GetStatusResult, string deviceId, AITester.ReaderAIServices.State state, System.Collections.ObjectModel.ObservableCollection<AITester.ReaderAIServices.CommandDescription> subStates, bool locked, string PMSId, System.DateTime currentTime) {
             this.GetStatusResult = GetStatusResult;
             this.deviceId = deviceId;
             this.state = state;
@@ -292,7 +292,7 @@ namespace AITester.ReaderAIServices {
             return base.Channel.GetDeviceIdentification(request);
         }
         
-        public AITester.SiLAReturnValue GetDeviceIdentification(int requestId, string lockId, out AITester.SiLADeviceIdentification deviceDescription) {
+        public AITester.SiLAReturnValue GetDeviceIdentification(int requestId, string lockId, out AITester.ReaderAIServices.SiLADeviceIdentification deviceDescription) {
             GetDeviceIdentificationRequest inValue = new GetDeviceIdentificationRequest();
             inValue.requestId = requestId;
             inValue.lockId = lockId;
@@ -310,7 +310,7 @@ namespace AITester.ReaderAIServices {
             return base.Channel.GetStatus(request);
         }
         
-        public AITester.SiLAReturnValue GetStatus(int requestId, out string deviceId, out AITester.ReaderAIServices.State state, out System.Collections.ObjectModel.ObservableCollection<AITester.CommandDescription> subStates, out bool locked, out string PMSId, out System.DateTime currentTime) {
+        public AITester.SiLAReturnValue GetStatus(int requestId, out string deviceId, out AITester.ReaderAIServices.State state, out System.Collections.ObjectModel.ObservableCollection<AITester.ReaderAIServices.CommandDescription> subStates, out bool locked, out string PMSId, out System.DateTime currentTime) {
             GetStatusRequest inValue = new GetStatusRequest();
             inValue.requestId = requestId;
             GetStatusResponse retVal = ((AITester.ReaderAIServices.ReaderAIService)(this)).GetStatus(inValue);
