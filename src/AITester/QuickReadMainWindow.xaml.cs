@@ -95,7 +95,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -126,7 +126,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -152,7 +152,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -178,7 +178,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -204,7 +204,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -238,7 +238,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -263,7 +263,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 
@@ -289,7 +289,7 @@ namespace AITester
             }
             finally
             {
-                if (client != null) client.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
         }
 

@@ -97,7 +97,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
         /// <summary>
@@ -133,7 +133,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -162,7 +162,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -191,7 +191,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -220,7 +220,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
         /// <summary>
@@ -248,7 +248,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
         /// <summary>
@@ -276,7 +276,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -307,7 +307,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -337,7 +337,7 @@ namespace AITester
             finally
             {
                 if (client != null)
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted) client.Abort(); else client.Close();
             }
         }
 
@@ -540,11 +540,13 @@ namespace AITester
             }
             catch (Exception )
             {
+                // no reply, so no event starts the next poll: schedule it here
+                new Task(() => Looper()).Start();
                 return;
             }
             finally
             {
-                client?.Close();
+                if (client?.State == CommunicationState.Faulted) client.Abort(); else client?.Close();
             }
 
         }

@@ -208,7 +208,7 @@ namespace AITester {
         				if (responseType.CompareTo(WsdlParamOrReturnDocumentationAttribute.ResponseType.complexResponse.ToString()) == 0)
         				{
         					System.Xml.XmlElement responseDataTypeName = owner.CreateElement("TypeName");
-        					responseDataTypeName.InnerText = responseType.ToString();
+        					responseDataTypeName.InnerText = currRetAttrib.TypeName;
         					returns.AppendChild(responseDataTypeName);
         				}
         				else if (responseType.CompareTo(WsdlParamOrReturnDocumentationAttribute.ResponseType.standardResponse.ToString()) == 0)

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
+using System.ServiceModel.Description;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -109,6 +111,27 @@ namespace AITester.Tests
                 wsdl += web.DownloadString(import.Groups[1].Value);
             host.Close();
             AppDomain.CurrentDomain.SetData("wsdl", wsdl);
+        }
+
+        [ServiceContract]
+        public interface IComplexResponseCommand
+        {
+            [OperationContract, WsdlDocumentation("Returns the report.")]
+            [return: WsdlParamOrReturnDocumentation("The report.", Type = WsdlParamOrReturnDocumentationAttribute.ResponseType.complexResponse, TypeName = "ReportData")]
+            string GetReport(int requestId);
+        }
+
+        [Fact]
+        public void ComplexResponseNamesItsDeclaredTypeName()
+        {
+            var contract = ContractDescription.GetContract(typeof(IComplexResponseCommand));
+            var operation = contract.Operations[0];
+            operation.Behaviors.Find<WsdlDocumentationAttribute>().ApplyDispatchBehavior(operation, null);
+            var exporter = new WsdlExporter();
+            exporter.ExportContract(contract);
+
+            var documentation = exporter.GeneratedWsdlDocuments.Cast<System.Web.Services.Description.ServiceDescription>().Single(d => d.PortTypes.Count > 0).PortTypes[0].Operations[0].DocumentationElement;
+            Assert.Equal("ReportData", documentation.SelectSingleNode("SiLACommandDescription/Response/TypeName").InnerText);
         }
     }
 }

@@ -109,7 +109,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -160,7 +160,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -206,7 +206,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -251,7 +251,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -294,7 +294,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -332,7 +332,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -376,7 +376,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -420,7 +420,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}		
@@ -463,7 +463,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -513,7 +513,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -556,7 +556,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -599,7 +599,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -632,7 +632,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 			
@@ -677,7 +677,7 @@ namespace AITester
 					{
 						if ( client != null )
 						{
-							client.Close();
+							if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 						}
 					}
 				}
@@ -722,7 +722,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -765,7 +765,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -806,7 +806,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
@@ -847,7 +847,7 @@ namespace AITester
 			{
 				if ( client != null )
 				{
-					client.Close();
+					if ( client.State == CommunicationState.Faulted ) client.Abort(); else client.Close();
 				}
 			}
 		}
