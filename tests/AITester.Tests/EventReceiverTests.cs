@@ -124,6 +124,20 @@ namespace AITester.Tests
         [Fact]
         public void ComplexResponseNamesItsDeclaredTypeName()
         {
+            var domain = AppDomain.CreateDomain("export", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(ExportComplexResponseCommand);
+                Assert.Equal("ReportData", domain.GetData("typeName"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ExportComplexResponseCommand()
+        {
             var contract = ContractDescription.GetContract(typeof(IComplexResponseCommand));
             var operation = contract.Operations[0];
             operation.Behaviors.Find<WsdlDocumentationAttribute>().ApplyDispatchBehavior(operation, null);
@@ -131,7 +145,7 @@ namespace AITester.Tests
             exporter.ExportContract(contract);
 
             var documentation = exporter.GeneratedWsdlDocuments.Cast<System.Web.Services.Description.ServiceDescription>().Single(d => d.PortTypes.Count > 0).PortTypes[0].Operations[0].DocumentationElement;
-            Assert.Equal("ReportData", documentation.SelectSingleNode("SiLACommandDescription/Response/TypeName").InnerText);
+            AppDomain.CurrentDomain.SetData("typeName", documentation.SelectSingleNode("SiLACommandDescription/Response/TypeName").InnerText);
         }
     }
 }
