@@ -89,11 +89,17 @@ namespace AITester.Tests
         [Fact]
         public void ServedWsdlDescribesEachEventCommand()
         {
-            var domain = AppDomain.CreateDomain("wsdl", null, AppDomain.CurrentDomain.SetupInformation);
+            Assert.Equal(4, Regex.Matches((string)RunInOwnDomain(FetchWsdl, "wsdl"), "<SiLACommandDescription").Count);
+        }
+
+        // Runs the callback in an AppDomain of its own and returns the data it set under the name.
+        private static object RunInOwnDomain(CrossAppDomainDelegate callback, string name)
+        {
+            var domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                domain.DoCallBack(FetchWsdl);
-                Assert.Equal(4, Regex.Matches((string)domain.GetData("wsdl"), "<SiLACommandDescription").Count);
+                domain.DoCallBack(callback);
+                return domain.GetData(name);
             }
             finally
             {
@@ -124,16 +130,7 @@ namespace AITester.Tests
         [Fact]
         public void ComplexResponseNamesItsDeclaredTypeName()
         {
-            var domain = AppDomain.CreateDomain("export", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.DoCallBack(ExportComplexResponseCommand);
-                Assert.Equal("ReportData", domain.GetData("typeName"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Assert.Equal("ReportData", RunInOwnDomain(ExportComplexResponseCommand, "typeName"));
         }
 
         private static void ExportComplexResponseCommand()
