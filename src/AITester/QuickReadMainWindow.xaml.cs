@@ -69,10 +69,10 @@ namespace AITester
             {
                 client = new ReaderAIServices.ReaderAIServiceClient();
                 bool isLocked;
-                string pmsid;
-                string lastSimulated;
+                string deviceId;
+                string pmsId;
                 ReaderAIServices.State state;
-                var rv = client.GetStatus(GetNextRequestId(), out pmsid, out state, out _subStates, out isLocked, out lastSimulated, out _dateTime);
+                var rv = client.GetStatus(GetNextRequestId(), out deviceId, out state, out _subStates, out isLocked, out pmsId, out _dateTime);
                 if (_state != state) UpdateState(state);
 
                 string result = $"-> GetStatus( {_currentRequestId} )\n";

@@ -67,11 +67,11 @@ namespace AITester
 
                 // call the GetStatus() method
                 String devId;
-                String sessId;
+                String pmsId;
                 Boolean locked;
                 ReaderAIServices.State state;
                 SiLAReturnValue retval = client.GetStatus( GetNextRequestId(), out devId, out state,
-                            out _subStates, out locked, out sessId, out _dateTime );
+                            out _subStates, out locked, out pmsId, out _dateTime );
 
                 // sets the UI state based on the actual state
                 if ( _state != state )

@@ -76,11 +76,11 @@ namespace AITester
                 // Communication to the device is encapsulated in the ReaderAIServiceClient class.
                 // It implements the generated ReaderAIService WCF interface that encapsulates all load & read functions of the device.
                 client = new ReaderAIServiceClient();
-                string busy, remainingTime;
+                string deviceId, pmsId;
                 bool locked;
                 State deviceState;
-                SiLAReturnValue res = client.GetStatus(GetNextRequestId(), out busy, out deviceState, out _subStates,
-                                                        out locked, out remainingTime, out _dateTime);
+                SiLAReturnValue res = client.GetStatus(GetNextRequestId(), out deviceId, out deviceState, out _subStates,
+                                                        out locked, out pmsId, out _dateTime);
 
                 string output = string.Format("-> GetStatus( {0} )\n", _currentRequestId);
                 output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
