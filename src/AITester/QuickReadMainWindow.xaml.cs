@@ -470,8 +470,8 @@ namespace AITester
             RunAnimation.Visibility = Visibility.Hidden;
             if (isBusy)
             {
-                AborBtn.IsEnabled = true;
-                AborBtn.Foreground = System.Windows.Media.Brushes.Black;
+                AbortBtn.IsEnabled = true;
+                AbortBtn.Foreground = System.Windows.Media.Brushes.Black;
                 Reset.IsEnabled = false;
                 Reset.Foreground = System.Windows.Media.Brushes.Gray;
                 StaticStartCaption.Visibility = Visibility.Hidden;
@@ -479,8 +479,8 @@ namespace AITester
             }
             else
             {
-                AborBtn.IsEnabled = false;
-                AborBtn.Foreground = System.Windows.Media.Brushes.Gray;
+                AbortBtn.IsEnabled = false;
+                AbortBtn.Foreground = System.Windows.Media.Brushes.Gray;
                 Reset.IsEnabled = true;
                 Reset.Foreground = System.Windows.Media.Brushes.Black;
             }

@@ -604,7 +604,7 @@ namespace AITester
 			}
 		}
 
-		private void GetSetParametrs_Click( object sender, RoutedEventArgs e )
+		private void GetSetParameters_Click( object sender, RoutedEventArgs e )
 		{
 			ReaderAIServices.ReaderAIServiceClient client = null;
 			int returnValue = 1;

@@ -584,13 +584,13 @@ namespace AITester
             this._totalMin = double.MaxValue;
         }
 
-        private void ClearMaxnBtn_Click(object sender, RoutedEventArgs e)
+        private void ClearMaxBtn_Click(object sender, RoutedEventArgs e)
         {
             this.MaxTB.Text = "waiting for next reading...";
             this._totalMax = double.MinValue;
         }
 
-        private void ClearDailyMinMaxnBtny_Click(object sender, RoutedEventArgs e)
+        private void ClearDailyMinMaxBtn_Click(object sender, RoutedEventArgs e)
         {
             this.DailyMaxTB.Text = "waiting for next reading...";
             this._dailyMax = double.MinValue;
