@@ -134,7 +134,7 @@ namespace AITester
 				string textBoxText = String.Format( "-> GetDeviceIdentification( {0} )\n",_currentRequestId);
 				textBoxText +=  String.Format( "\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(retval.ReturnCode) ); 
 
-				if (retval.ReturnCode == 12)
+				if (retval.ReturnCode == ReturnCodes.FinishedWithWarning)
 				{
 					textBoxText += retval.Message == String.Empty ? "\tno message passed" : String.Format("\tSiLAReturnValue.Message = \"{0}\"\n",retval.Message);
 				}
@@ -185,7 +185,7 @@ namespace AITester
                     1 );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -230,7 +230,7 @@ namespace AITester
                     1);
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -273,7 +273,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Abort( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Idle );
                 }
@@ -311,7 +311,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Reset( GetNextRequestId(), LockIdTbx.Text, _deviceID, _eventReceiverURI, _pmsID, string.Empty, SimCbx.IsChecked.Value );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Resetting );
                 }
@@ -354,7 +354,7 @@ namespace AITester
                 SiLAReturnValue retval = client.LockDevice( GetNextRequestId(), LockIdTbx.Text, LockDelayTbx.Text, _eventReceiverURI, _pmsID );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -398,7 +398,7 @@ namespace AITester
                 SiLAReturnValue retval = client.UnlockDevice( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -442,7 +442,7 @@ namespace AITester
                 SiLAReturnValue retval = client.Initialize( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Initializing );
                 }
@@ -491,7 +491,7 @@ namespace AITester
                 SiLAReturnValue retval = client.ExecuteMethod( GetNextRequestId(), SessionTbx.Text, LockIdTbx.Text, 1 );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -535,7 +535,7 @@ namespace AITester
                 SiLAReturnValue retval = client.SetTemperature( GetNextRequestId(), LockIdTbx.Text, Convert.ToDouble( SetTempTbx.Text ) );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Idle );
                 }
@@ -578,7 +578,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetTemperature( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Idle );
                 }
@@ -607,7 +607,7 @@ namespace AITester
 		private void GetSetParameters_Click( object sender, RoutedEventArgs e )
 		{
 			ReaderAIServices.ReaderAIServiceClient client = null;
-			int returnValue = 1;
+			int returnValue = ReturnCodes.Success;
 
 			try
 			{
@@ -636,9 +636,9 @@ namespace AITester
 				}
 			}
 			
-			if ( returnValue == 1 ||
-			     returnValue == 2 ||
-			     returnValue == 3 )
+			if ( returnValue == ReturnCodes.Success ||
+			     returnValue == ReturnCodes.AsyncCmdAccepted ||
+			     returnValue == ReturnCodes.AsyncCmdFinished )
 			{
 				_getSetParams = new GetSetParameters();
 				_getSetParams.ShowDialog();
@@ -656,7 +656,7 @@ namespace AITester
 		                SiLAReturnValue retval = client.SetParameters( GetNextRequestId(), LockIdTbx.Text, xmlConfig );
 
 		                // if asynch
-		                if ( retval.ReturnCode == 2 )
+		                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
 		                {
 		                    UpdateState( State.Idle );
 		                }
@@ -701,7 +701,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetReport( GetNextRequestId(), LockIdTbx.Text, GetReportTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Idle );
                 }
@@ -744,7 +744,7 @@ namespace AITester
                 SiLAReturnValue retval = client.GetErrors( GetNextRequestId(), LockIdTbx.Text );
 
                 // if asynch
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Idle );
                 }
@@ -785,7 +785,7 @@ namespace AITester
 
                 SiLAReturnValue retval = client.ReadPlate( GetNextRequestId(), LockIdTbx.Text, 0 );
 
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -826,7 +826,7 @@ namespace AITester
 
                 SiLAReturnValue retval = client.ReadWell( GetNextRequestId(), LockIdTbx.Text, Convert.ToInt32( WellIndexTbx.Text ) );
 
-                if ( retval.ReturnCode == 2 )
+                if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
                 {
                     UpdateState( State.Busy );
                 }
@@ -1028,12 +1028,12 @@ namespace AITester
 		    
 		    
 		    // check the command
-		    if ( e.Item2 != 3 )
+		    if ( e.Item2 != ReturnCodes.AsyncCmdFinished )
 		    {
 		    	var message = "Command did not exit successfully. Return code: " + e.Item2;
 		    	StatusExtraLbl.Content = message;
 				
-				if ( e.Item2 != 9 )
+				if ( e.Item2 != ReturnCodes.CommandNotAllowed )
 				{
 			        // action: update the state LBL
 			        UpdateState( ReaderAIServices.State.InError );

@@ -26,7 +26,7 @@ namespace AITester
             string msg = string.Empty;
             msg += String.Format("\nDataEvent()");
             NewMessage(this, msg);
-            return new SiLAReturnValue { DeviceClass = 0, Duration = "?", Message = "OK", ReturnCode = 1 };
+            return new SiLAReturnValue { DeviceClass = 0, Duration = "?", Message = "OK", ReturnCode = ReturnCodes.Success };
         }
 
         // This method implements the ErrorEvent method in the IEventReceiver interface
@@ -40,7 +40,7 @@ namespace AITester
                 DeviceClass = returnValue.DeviceClass,
                 Duration = "PT1S",
                 Message = "OK",
-                ReturnCode = 1
+                ReturnCode = ReturnCodes.Success
             };
         }
 
@@ -60,7 +60,7 @@ namespace AITester
                 DeviceClass = returnValue.DeviceClass,
                 Duration = "PT1S",
                 Message = "OK",
-                ReturnCode = 1
+                ReturnCode = ReturnCodes.Success
             };
         }
 
@@ -73,7 +73,7 @@ namespace AITester
                 DeviceClass = returnValue.DeviceClass,
                 Duration = "PT1S",
                 Message = "OK",
-                ReturnCode = 1
+                ReturnCode = ReturnCodes.Success
             };
         }
 
