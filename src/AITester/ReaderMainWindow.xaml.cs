@@ -1018,8 +1018,7 @@ namespace AITester
 			string command = _requestCatalog.ContainsKey( e.Item1 ) ? _requestCatalog[e.Item1].ToLower() : string.Empty;
 		    if ( command == string.Empty )
 		    {
-		    	var message = "Unknown request ID: " + e.Item1;
-		    	StatusExtraLbl.Content = message;
+		    	StatusExtraLbl.Content = "Unknown request ID: " + e.Item1;
 		    
 		        // action: update the state LBL
 		        UpdateState( ReaderAIServices.State.InError );
@@ -1030,8 +1029,7 @@ namespace AITester
 		    // check the command
 		    if ( e.Item2 != ReturnCodes.AsyncCmdFinished )
 		    {
-		    	var message = "Command did not exit successfully. Return code: " + e.Item2;
-		    	StatusExtraLbl.Content = message;
+		    	StatusExtraLbl.Content = "Command did not exit successfully. Return code: " + e.Item2;
 				
 				if ( e.Item2 != ReturnCodes.CommandNotAllowed )
 				{
@@ -1071,8 +1069,7 @@ namespace AITester
 			        break;
 
 			    default:
-					var message = "Unknown command: " + command;
-					StatusExtraLbl.Content = message;
+					StatusExtraLbl.Content = "Unknown command: " + command;
 			        UpdateState( ReaderAIServices.State.InError );
 			        break;
 		    }

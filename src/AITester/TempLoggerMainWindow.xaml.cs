@@ -516,8 +516,7 @@ namespace AITester
                 }
                     
                 this.textbox.Text = "\n\n\tTrend chart not available in ACADEMIC version.\n\tPlease upgrade to CORPORATE version.";
-                 var t = new Task(() => Looper());
-                t.Start();
+                new Task(() => Looper()).Start();
                 return;
             }
 

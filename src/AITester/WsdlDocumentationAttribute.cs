@@ -197,7 +197,7 @@ namespace AITester {
         				System.Xml.XmlAttribute returnXsiType = owner.CreateAttribute("type",
         				                                                              "http://www.w3.org/2001/XMLSchema-instance");
         				returnXsiType.Prefix = schema.Prefix;
-        				returnXsiType.InnerText = responseType.ToString();
+        				returnXsiType.InnerText = responseType;
         				returns.Attributes.Append(returnXsiType);
 
         				// Return description
@@ -213,10 +213,9 @@ namespace AITester {
         				}
         				else if (responseType.CompareTo(WsdlParamOrReturnDocumentationAttribute.ResponseType.standardResponse.ToString()) == 0)
         				{
-        					int ParameterSetCount = currRetAttrib.ParameterSetCount;
         					System.Xml.XmlAttribute returnParameterSetCount =
         						owner.CreateAttribute("parameterSetCount");
-        					returnParameterSetCount.Value = ParameterSetCount.ToString();
+        					returnParameterSetCount.Value = currRetAttrib.ParameterSetCount.ToString();
         					returns.Attributes.Append(returnParameterSetCount);
 
         					// Value1

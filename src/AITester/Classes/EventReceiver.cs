@@ -23,18 +23,14 @@ namespace AITester
         // This method implements the DataEvent method in the IEventReceiver interface
         public SiLAReturnValue DataEvent(int requestId, string xmldocument)
         {
-            string msg = string.Empty;
-            msg += String.Format("\nDataEvent()");
-            NewMessage(this, msg);
+            NewMessage(this, "\nDataEvent()");
             return new SiLAReturnValue { DeviceClass = 0, Duration = "?", Message = "OK", ReturnCode = ReturnCodes.Success };
         }
 
         // This method implements the ErrorEvent method in the IEventReceiver interface
         public SiLAReturnValue ErrorEvent(int requestId, SiLAReturnValue returnValue, ref string continuationTask)
         {
-            string msg = string.Empty;
-            msg += String.Format("\nErrorEvent()");
-            NewMessage(this, msg);
+            NewMessage(this, "\nErrorEvent()");
             return new SiLAReturnValue
             {
                 DeviceClass = returnValue.DeviceClass,
