@@ -97,14 +97,14 @@ namespace AITester {
 		        	if( !string.IsNullOrEmpty(this.EstimatedDuration))
 		        	{
 		        		// estimatedDuration="P0Y0M0DT0H0M10.5S"
-		        		XmlAttribute eD = bindingDoc.CreateAttribute("estimatedDuration");
-		        		eD.Value = this.EstimatedDuration;
-		        		SiLACommandDescriptionXmlElement.Attributes.Append(eD);
+		        		XmlAttribute estimatedDurationAttribute = bindingDoc.CreateAttribute("estimatedDuration");
+		        		estimatedDurationAttribute.Value = this.EstimatedDuration;
+		        		SiLACommandDescriptionXmlElement.Attributes.Append(estimatedDurationAttribute);
 		        	}
 
-        			System.Xml.XmlElement owElement = bindingDoc.CreateElement("Summary");
-        			owElement.InnerText = this.Text;
-        			SiLACommandDescriptionXmlElement.AppendChild(owElement);
+        			System.Xml.XmlElement summaryElement = bindingDoc.CreateElement("Summary");
+        			summaryElement.InnerText = this.Text;
+        			SiLACommandDescriptionXmlElement.AppendChild(summaryElement);
         			operation.DocumentationElement.AppendChild(SiLACommandDescriptionXmlElement);
 
         			InsertParameterInfo(bindingDoc, SiLACommandDescriptionXmlElement);
@@ -130,53 +130,53 @@ namespace AITester {
         				WsdlParamOrReturnDocumentationAttribute paramOrReturnAttribute =
         					(WsdlParamOrReturnDocumentationAttribute)paramAttribs[0];
 
-        				System.Xml.XmlElement parameterName = owner.CreateElement("Parameter");
+        				System.Xml.XmlElement parameterElement = owner.CreateElement("Parameter");
 
         				System.Xml.XmlAttribute parameterNameAttribute = owner.CreateAttribute("name");
         				parameterNameAttribute.Value = parameters[i].Name;
-        				parameterName.InnerText = paramOrReturnAttribute.ParamComment;
-        				parameterName.Attributes.Append(parameterNameAttribute);
+        				parameterElement.InnerText = paramOrReturnAttribute.ParamComment;
+        				parameterElement.Attributes.Append(parameterNameAttribute);
 
         				if (paramOrReturnAttribute.MinValue != null)
         				{
         					XmlAttribute minV = owner.CreateAttribute("minValue");
         					minV.Value = paramOrReturnAttribute.MinValue;
-        					parameterName.Attributes.Append(minV);
+        					parameterElement.Attributes.Append(minV);
         				}
 
         				if (paramOrReturnAttribute.MaxValue != null)
         				{
         					XmlAttribute maxV = owner.CreateAttribute("maxValue");
         					maxV.Value = paramOrReturnAttribute.MaxValue;
-        					parameterName.Attributes.Append(maxV);
+        					parameterElement.Attributes.Append(maxV);
         				}
 
         				if (paramOrReturnAttribute.Unit != null)
         				{
         					XmlAttribute unit = owner.CreateAttribute("unit");
         					unit.Value = paramOrReturnAttribute.Unit;
-        					parameterName.Attributes.Append(unit);
+        					parameterElement.Attributes.Append(unit);
         				}
         				
         				if (paramOrReturnAttribute.DefaultValue != null)
         				{
         					XmlAttribute defaultValueAttribute = owner.CreateAttribute("defaultValue");
         					defaultValueAttribute.Value = paramOrReturnAttribute.DefaultValue;
-        					parameterName.Attributes.Append(defaultValueAttribute);
+        					parameterElement.Attributes.Append(defaultValueAttribute);
         				}
 
         				// Insert complex Parameter proerties
         				if (paramOrReturnAttribute.Type ==
         				    WsdlParamOrReturnDocumentationAttribute.ResponseType.complexParameter)
         				{
-        					parameterName.SetAttribute("typeName", paramOrReturnAttribute.TypeName);
+        					parameterElement.SetAttribute("typeName", paramOrReturnAttribute.TypeName);
 
 	        				XmlAttribute paramType = owner.CreateAttribute("type");
         					paramType.InnerText = paramOrReturnAttribute.Type.ToString();
-        					parameterName.Attributes.Append(paramType);
+        					parameterElement.Attributes.Append(paramType);
         				}
         				
-        				commandDesc.AppendChild(parameterName);
+        				commandDesc.AppendChild(parameterElement);
         			}
         		}
         	}
