@@ -92,19 +92,13 @@ namespace AITester.Tests
             Assert.Equal(4, Regex.Matches((string)RunInOwnDomain(FetchWsdl, "wsdl"), "<SiLACommandDescription").Count);
         }
 
-        // Runs the callback in an AppDomain of its own and returns the data it set under the name.
+        // Runs the callback in an AppDomain of its own and returns the data it set under the name. The domain is
+        // left to end with the test run: unloading it after a WCF host or export crashed Mono now and then.
         private static object RunInOwnDomain(CrossAppDomainDelegate callback, string name)
         {
             var domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.DoCallBack(callback);
-                return domain.GetData(name);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            domain.DoCallBack(callback);
+            return domain.GetData(name);
         }
 
         private static void FetchWsdl()
