@@ -68,6 +68,8 @@ namespace AITester {
         			System.Xml.XmlElement customDocElement =
         				context.WsdlPortType.DocumentationElement.OwnerDocument.CreateElement("Summary");
         			customDocElement.InnerText = this.Text;
+        			if (this.customWsdlDocElement != null)
+        				customDocElement.AppendChild(customDocElement.OwnerDocument.ImportNode(this.customWsdlDocElement, true));
         			context.WsdlPortType.DocumentationElement.AppendChild(customDocElement);
         			return;
         		}
@@ -104,6 +106,8 @@ namespace AITester {
 
         			System.Xml.XmlElement summaryElement = bindingDoc.CreateElement("Summary");
         			summaryElement.InnerText = this.Text;
+        			if (this.customWsdlDocElement != null)
+        				summaryElement.AppendChild(bindingDoc.ImportNode(this.customWsdlDocElement, true));
         			SiLACommandDescriptionXmlElement.AppendChild(summaryElement);
         			operation.DocumentationElement.AppendChild(SiLACommandDescriptionXmlElement);
 
@@ -189,9 +193,9 @@ namespace AITester {
 
         		if( returnAttributes.Length > 0 )
         		{
-        			System.Xml.XmlElement returns = owner.CreateElement("Response");
         			foreach (WsdlParamOrReturnDocumentationAttribute currRetAttrib in returnAttributes)
         			{
+        				System.Xml.XmlElement returns = owner.CreateElement("Response");
         				string responseType = currRetAttrib.Type.ToString();
 
         				System.Xml.XmlAttribute returnXsiType = owner.CreateAttribute("type",

@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.ServiceModel.Description;
 using System.Text.RegularExpressions;
+using System.Xml;
 using Xunit;
 
 namespace AITester.Tests
@@ -118,25 +119,51 @@ namespace AITester.Tests
         {
             [OperationContract, WsdlDocumentation("Returns the report.")]
             [return: WsdlParamOrReturnDocumentation("The report.", Type = WsdlParamOrReturnDocumentationAttribute.ResponseType.complexResponse, TypeName = "ReportData")]
+            [return: WsdlParamOrReturnDocumentation("The number of pages.", Type = WsdlParamOrReturnDocumentationAttribute.ResponseType.standardResponse, ParameterSetCount = 1)]
             string GetReport(int requestId);
+
+            [OperationContract]
+            string GetErrors(int requestId);
         }
 
         [Fact]
         public void ComplexResponseNamesItsDeclaredTypeName()
         {
-            Assert.Equal("ReportData", RunInOwnDomain(ExportComplexResponseCommand, "typeName"));
+            Assert.Equal("ReportData", ExportedDocumentation().SelectSingleNode("//GetReport//Response[Description='The report.']/TypeName").InnerText);
+        }
+
+        [Fact]
+        public void EachResponseAndACustomSummaryElementAreExported()
+        {
+            var documentation = ExportedDocumentation();
+
+            Assert.Equal(2, documentation.SelectNodes("//GetReport//Response").Count);
+            var pages = documentation.SelectSingleNode("//GetReport//Response[Description='The number of pages.']");
+            Assert.Equal("1", pages.Attributes["parameterSetCount"].Value);
+            Assert.Null(pages.SelectSingleNode("TypeName"));
+            Assert.NotNull(documentation.SelectSingleNode("//GetErrors//Summary/Errors"));
+        }
+
+        // Each operation's exported documentation, under an element named by the operation.
+        private static XmlDocument ExportedDocumentation()
+        {
+            var documentation = new XmlDocument();
+            documentation.LoadXml((string)RunInOwnDomain(ExportComplexResponseCommand, "documentation"));
+            return documentation;
         }
 
         private static void ExportComplexResponseCommand()
         {
             var contract = ContractDescription.GetContract(typeof(IComplexResponseCommand));
-            var operation = contract.Operations[0];
-            operation.Behaviors.Find<WsdlDocumentationAttribute>().ApplyDispatchBehavior(operation, null);
+            contract.Operations.Find("GetErrors").Behaviors.Add(new WsdlDocumentationAttribute(new XmlDocument().CreateElement("Errors")));
+            foreach (var operation in contract.Operations)
+                operation.Behaviors.Find<WsdlDocumentationAttribute>().ApplyDispatchBehavior(operation, null);
             var exporter = new WsdlExporter();
             exporter.ExportContract(contract);
 
-            var documentation = exporter.GeneratedWsdlDocuments.Cast<System.Web.Services.Description.ServiceDescription>().Single(d => d.PortTypes.Count > 0).PortTypes[0].Operations[0].DocumentationElement;
-            AppDomain.CurrentDomain.SetData("typeName", documentation.SelectSingleNode("SiLACommandDescription/Response/TypeName").InnerText);
+            var operations = exporter.GeneratedWsdlDocuments.Cast<System.Web.Services.Description.ServiceDescription>().Single(d => d.PortTypes.Count > 0).PortTypes[0].Operations;
+            AppDomain.CurrentDomain.SetData("documentation", "<Operations>" + string.Concat(operations.Cast<System.Web.Services.Description.Operation>()
+                .Select(o => string.Format("<{0}>{1}</{0}>", o.Name, o.DocumentationElement.OuterXml))) + "</Operations>");
         }
     }
 }
