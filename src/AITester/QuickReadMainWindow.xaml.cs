@@ -85,7 +85,7 @@ namespace AITester
                         substates += $"\n\t\t\tQueuePosition:\t{subState.queuePosition.ToString()}\n\t\t\tCommand:\t{subState.commandName.ToString()}\n\t\t\tCurrentState:\t{subState.currentState.ToString()}";
                     }
                 }
-                result += $"\tDeviceId:\t{_deviceID}\n\tState:\t\t{state.ToString()}\n\tSubStates:\t{substates}\n\tLocked:\t\t{isLocked}\n\tPMS ID:\t\t{_pmsID}\n\tCurrent time:\t{_dateTime.ToString()}";
+                result += $"\tDeviceId:\t{deviceId}\n\tState:\t\t{state.ToString()}\n\tSubStates:\t{substates}\n\tLocked:\t\t{isLocked}\n\tPMS ID:\t\t{pmsId}\n\tCurrent time:\t{_dateTime.ToString()}";
                 textbox.Text = result;
                 textbox.ScrollToEnd();
             }

@@ -96,7 +96,7 @@ namespace AITester
                 }
 
                 textBoxText +=  String.Format( "\tDeviceId:\t{0}\n\tState:\t\t{1}\n\tSubStates:\t{2}\n\tLocked:\t\t{3}\n\tPMS ID:\t\t{4}\n\tCurrent time:\t{5}", 
-                    _deviceID, state.ToString(), subStates, locked, _pmsID, _dateTime.ToString() );
+                    devId, state.ToString(), subStates, locked, pmsId, _dateTime.ToString() );
 
 				textbox.Text = textBoxText;
 				textbox.ScrollToEnd();
@@ -532,7 +532,7 @@ namespace AITester
                 client = new ReaderAIServices.ReaderAIServiceClient();
 
                 // call the command method
-                SiLAReturnValue retval = client.SetTemperature( GetNextRequestId(), LockIdTbx.Text, Convert.ToDouble( SetTempTbx.Text ) );
+                SiLAReturnValue retval = client.SetTemperature( GetNextRequestId(), LockIdTbx.Text, Convert.ToDouble( SetTempTbx.Text.Replace( ',', '.' ), System.Globalization.CultureInfo.InvariantCulture ) );
 
                 // if asynch
                 if ( retval.ReturnCode == ReturnCodes.AsyncCmdAccepted )
@@ -607,7 +607,7 @@ namespace AITester
 		private void GetSetParameters_Click( object sender, RoutedEventArgs e )
 		{
 			ReaderAIServices.ReaderAIServiceClient client = null;
-			int returnValue = ReturnCodes.Success;
+			int returnValue = 0;
 
 			try
 			{

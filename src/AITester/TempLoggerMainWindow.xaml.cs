@@ -85,9 +85,9 @@ namespace AITester
                 string output = string.Format("-> GetStatus( {0} )\n", _currentRequestId);
                 output += string.Format("\tREPLY value:\t{0}\n\t\tOUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
                 output += string.Format("\tDeviceId:\t{0}\n\tState:\t\t{1}\n\tSubStates:\t{2}\n\tLocked:\t\t{3}\n\tPMS ID:\t\t{4}\n\tCurrent time:\t{5}",
-                                         _deviceID,
+                                         deviceId,
                                          deviceState.ToString(),
-                                         _subStates == null ? "Null" : "???", locked, _pmsID, _dateTime.ToString());
+                                         _subStates == null ? "Null" : "???", locked, pmsId, _dateTime.ToString());
                 textbox.Text = output;
             }
             catch (Exception exp)
@@ -294,7 +294,7 @@ namespace AITester
                 // It implements the generated ReaderAIService WCF interface that encapsulates all load & read functions of the device.
                 client = new ReaderAIServiceClient();
 
-                SiLAReturnValue res = client.SetTemperature(GetNextRequestId(), "", Convert.ToDouble(this.setTemp.Text));
+                SiLAReturnValue res = client.SetTemperature(GetNextRequestId(), "", Convert.ToDouble(this.setTemp.Text.Replace(',', '.'), CultureInfo.InvariantCulture));
                 this._requestCatalog.Add(this._currentRequestId, "genericasynccmd");
                 string output = string.Format("-> SetTemperature( {0} )\n", _currentRequestId);
                 output += string.Format("\tREPLY value:\t{0}\n\t\tNo OUT values\n", ReturnCodes.GetReplyString(res.ReturnCode));
@@ -533,7 +533,7 @@ namespace AITester
             {
                 client = new ReaderAIServiceClient();
 
-                client.GetTemperature(GetNextRequestId(), "");
+                client.GetTemperature(Dispatcher.Invoke(() => GetNextRequestId()), "");
                 return;
 
             }

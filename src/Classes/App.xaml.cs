@@ -25,6 +25,9 @@ namespace AITester {
                     }
                 }
             }
+            if (StartupUri == null)
+                throw new ApplicationException(
+                    "Missing or invalid aiType element in the settings_ai.config's appSettings-section");
         }
     }
 }
