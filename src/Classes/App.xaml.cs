@@ -7,6 +7,8 @@ namespace AITester {
     /// </summary>
     public partial class App : System.Windows.Application {
 
+        private const string MissingAiType = "Missing or invalid aiType element in the settings_ai.config's appSettings-section";
+
         public App(){
             ReadAppConfig();
         }
@@ -20,14 +22,12 @@ namespace AITester {
                         StartupUri = new System.Uri(String.Format("/AITester;component/{0}MainWindow.xaml",
                             aiType),UriKind.Relative);
                     } catch (Exception ) {
-                        throw new ApplicationException(
-                            "Missing or invalid aiType element in the settings_ai.config's appSettings-section");
+                        throw new ApplicationException(MissingAiType);
                     }
                 }
             }
             if (StartupUri == null)
-                throw new ApplicationException(
-                    "Missing or invalid aiType element in the settings_ai.config's appSettings-section");
+                throw new ApplicationException(MissingAiType);
         }
     }
 }
